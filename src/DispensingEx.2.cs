@@ -530,6 +530,8 @@ namespace PLC.DispensingEx
                 AxisYx[1].DotPosition[12] = L放料位置[1].Value + L放料位置Offset[1].Value;
             }
             AxisZ.DotPosition[0] = LZ等待位置.Value;
+            // Point 10 is the Z dispense height that Man's Z dispense button moves to.
+            AxisZ.DotPosition[10] = DisPos_Z;
             // Z base points add the camera height, not the dispensing height; the dispensing
             // offset appears only in slot 9 through MoveOffset.
             AxisZ.DotPosition[1] = L基准Z[0].Value + CamPos_Z;

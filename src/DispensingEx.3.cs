@@ -2,7 +2,7 @@ using PLC.Data;
 using PLC.Data.Main;
 using PLC.Data.Main.BaseStructure;
 using PLC.Data.Mem;
-using PLC.SYTARIX;
+using PLC.YKM;
 
 namespace PLC.DispensingEx
 {
@@ -68,7 +68,7 @@ namespace PLC.DispensingEx
                 PLC.Tim_Internal = true;
                 //1号
                 PLC.Control(PLC.DF(UVX[0].Value) && 固化启用HR.Value, PLC.Manual[ProgramNum], ref UV_ON[0]);
-                UVY[0].Value = UV_ON[0] && 固化启用HR.Value && !PLC.T[PLC.InternalTimAddr + 4].Pause;
+                UVY[0].Value = UV_ON[0] && 固化启用HR.Value && !PLC.T[PLC.InternalTimAddr].Pause;
                 PLC.T[PLC.InternalTimAddr].Tim(UV_ON[0], (uint)D固化时间.Value, PLC.Tim_Type.MS常开, PLC.Dir.加);
                 if (PLC.T[PLC.InternalTimAddr].Out) UV_ON[0] = false;
                 // The pause holds the curing time while the panel is loading. It is only evaluated
@@ -82,7 +82,7 @@ namespace PLC.DispensingEx
                 if (IsDoubleY)
                 {
                     PLC.Control(PLC.DF(UVX[1].Value) && 固化启用HR.Value, PLC.Manual[ProgramNum], ref UV_ON[1]);
-                    UVY[1].Value = UV_ON[1] && 固化启用HR.Value && !PLC.T[PLC.InternalTimAddr + 5].Pause;
+                    UVY[1].Value = UV_ON[1] && 固化启用HR.Value && !PLC.T[PLC.InternalTimAddr + 1].Pause;
                     PLC.T[PLC.InternalTimAddr + 1].Tim(UV_ON[1], (uint)D固化时间.Value, PLC.Tim_Type.MS常开, PLC.Dir.加);
                     if (PLC.T[PLC.InternalTimAddr + 1].Out) UV_ON[1] = false;
                     if (平台[1].Axiss != null)

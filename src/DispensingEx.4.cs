@@ -102,16 +102,16 @@ namespace PLC.DispensingEx
             }
 
             // Z 待机/点胶
-            PLC.SYTARIX.YK_Controler.Dot_PRun(AxisZ, 0, ManualIdle(), Z轴等待X.Value, false);
+            PLC.YKM.YK_Controler.Dot_PRun(AxisZ, 0, ManualIdle(), Z轴等待X.Value, false);
             // The Z wait output also turns on while its request input is still held.
             Z轴等待Y.Value = AxisZ.DotFlag(0) || Z轴等待X.Value;
 
             // Z may drop to the dispensing height only while X is over a platform's reference
             // range.
             if (IsDoubleY)
-                PLC.SYTARIX.YK_Controler.Dot_PRun(AxisZ, 10, ManualIdle() && (OverPlatform(0) || OverPlatform(1)), Z轴点胶X.Value, false);
+                PLC.YKM.YK_Controler.Dot_PRun(AxisZ, 10, ManualIdle() && (OverPlatform(0) || OverPlatform(1)), Z轴点胶X.Value, false);
             else
-                PLC.SYTARIX.YK_Controler.Dot_PRun(AxisZ, 10, ManualIdle() && OverPlatform(0), Z轴点胶X.Value, false);
+                PLC.YKM.YK_Controler.Dot_PRun(AxisZ, 10, ManualIdle() && OverPlatform(0), Z轴点胶X.Value, false);
             Z轴点胶Y.Value = AxisZ.DotFlag(10);
 
             // 擦胶/排胶
@@ -168,9 +168,9 @@ namespace PLC.DispensingEx
             // The Go move runs every cycle whatever the branch above did; it starts only while Go
             // is set and the selected Y platform's load area is clear.
             if (IsDoubleY)
-                PLC.SYTARIX.YK_Controler.Dot_Run(AxisX, AxisYx[AxisY_Num], AxisZ, 0, true, 15, ManualIdle() && enables[AxisY_Num], Go);
+                PLC.YKM.YK_Controler.Dot_Run(AxisX, AxisYx[AxisY_Num], AxisZ, 0, true, 15, ManualIdle() && enables[AxisY_Num], Go);
             else
-                PLC.SYTARIX.YK_Controler.Dot_Run(AxisX, AxisY, AxisZ, 0, true, 15, ManualIdle() && enables[AxisY_Num], Go);
+                PLC.YKM.YK_Controler.Dot_Run(AxisX, AxisY, AxisZ, 0, true, 15, ManualIdle() && enables[AxisY_Num], Go);
 
             // 路径测试
             if (PLC.Data.PLC.DF(路径测试X.Value) && (单元启用HR[0].Value || (单元启用HR[1].Value && IsDoubleY)) &&
@@ -262,43 +262,43 @@ namespace PLC.DispensingEx
             {
                 // Each valve type has its own wiping sequence; Spray has none, so 擦胶运行 is never
                 // cleared by this switch for it.
-                case PLC.SYTARIX.YK_Controler.ValveType.Jet1: Jet1_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
-                case PLC.SYTARIX.YK_Controler.ValveType.Jet2: Jet2_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
-                case PLC.SYTARIX.YK_Controler.ValveType.Needle:
-                case PLC.SYTARIX.YK_Controler.ValveType.LongNeedle: Needle_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
-                case PLC.SYTARIX.YK_Controler.ValveType.Spray: break;
+                case PLC.YKM.YK_Controler.ValveType.Jet1: Jet1_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
+                case PLC.YKM.YK_Controler.ValveType.Jet2: Jet2_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
+                case PLC.YKM.YK_Controler.ValveType.Needle:
+                case PLC.YKM.YK_Controler.ValveType.LongNeedle: Needle_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
+                case PLC.YKM.YK_Controler.ValveType.Spray: break;
             }
 
             // 点胶/校准主流程
             if (AxisYx.Count == 0 && !IsDoubleY)
             {
-                DJ(AxisX, AxisY, AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 点胶运行);
+                DJ(AxisX, AxisY, AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 点胶运行);
                 if (AxisCamX == null)
-                    JZ(0, AxisX, AxisY, AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
+                    JZ(0, AxisX, AxisY, AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
                 else
                 {
-                    PZ(AxisCamX, AxisY, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 相机运行);
+                    PZ(AxisCamX, AxisY, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 相机运行);
                     // With a camera X axis, calibration uses JZ1, which takes both the camera and
                     // dispensing X axes.
-                    JZ1(0, AxisCamX, AxisX, AxisY, AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
+                    JZ1(0, AxisCamX, AxisX, AxisY, AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
                 }
             }
             else if (AxisYx.Count == 2 && IsDoubleY)
             {
                 // Dispensing runs on whichever Y axis AxisY_Num currently selects, while
                 // calibration drives each platform's own Y axis.
-                DJ(AxisX, AxisYx[AxisY_Num], AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 点胶运行);
+                DJ(AxisX, AxisYx[AxisY_Num], AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 点胶运行);
                 if (AxisCamX == null)
                 {
-                    JZ(0, AxisX, AxisYx[0], AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
-                    JZ(1, AxisX, AxisYx[1], AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[1]);
+                    JZ(0, AxisX, AxisYx[0], AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
+                    JZ(1, AxisX, AxisYx[1], AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[1]);
                 }
                 else
                 {
                     // The camera sequence follows AxisCamY_Num, which may differ from AxisY_Num.
-                    PZ(AxisCamX, AxisYx[AxisCamY_Num], PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 相机运行);
-                    JZ1(0, AxisCamX, AxisX, AxisYx[0], AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
-                    JZ1(1, AxisCamX, AxisX, AxisYx[1], AxisZ, PLC.SYTARIX.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[1]);
+                    PZ(AxisCamX, AxisYx[AxisCamY_Num], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 相机运行);
+                    JZ1(0, AxisCamX, AxisX, AxisYx[0], AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[0]);
+                    JZ1(1, AxisCamX, AxisX, AxisYx[1], AxisZ, PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum] && PLC.Data.PLC.Manual[ProgramNum], ref 校准运行[1]);
                 }
             }
         }
@@ -330,13 +330,13 @@ namespace PLC.DispensingEx
             var axisY = yNum == SingleY ? AxisY : AxisYx[yNum];
             if (AxisCamX == null)
             {
-                PLC.SYTARIX.YK_Controler.Dot_Run(AxisX, axisY, AxisZ, 0, true, point, ManualIdle() && enable, start);
+                PLC.YKM.YK_Controler.Dot_Run(AxisX, axisY, AxisZ, 0, true, point, ManualIdle() && enable, start);
                 return AxisX.DotFlag(point) && axisY.DotFlag(point) && AxisZ.DotFlag(point);
             }
 
             // With a camera X axis, the camera X axis takes the point instead of the dispensing X
             // axis.
-            PLC.SYTARIX.YK_Controler.Dot_Run(AxisCamX, axisY, AxisZ, 0, false, point, ManualIdle() && enable, start);
+            PLC.YKM.YK_Controler.Dot_Run(AxisCamX, axisY, AxisZ, 0, false, point, ManualIdle() && enable, start);
             // Z is checked only when camCheckZ is set.
             return AxisCamX.DotFlag(point) && axisY.DotFlag(point) && (!camCheckZ || AxisZ.DotFlag(point));
         }
@@ -347,9 +347,9 @@ namespace PLC.DispensingEx
             var axisY = yNum == SingleY ? AxisY : AxisYx[yNum];
             // Y moves to pick (11) and place (12) only when Z is at or above its standby point 0,
             // so the needle cannot drag across the platform.
-            PLC.SYTARIX.YK_Controler.Dot_PRun(axisY, 11, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 取料位置X[index].Value, false);
+            PLC.YKM.YK_Controler.Dot_PRun(axisY, 11, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 取料位置X[index].Value, false);
             取料位置Y[index].Value = axisY.DotFlag(11);
-            PLC.SYTARIX.YK_Controler.Dot_PRun(axisY, 12, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 放料位置X[index].Value, false);
+            PLC.YKM.YK_Controler.Dot_PRun(axisY, 12, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 放料位置X[index].Value, false);
             放料位置Y[index].Value = axisY.DotFlag(12);
         }
 
@@ -359,12 +359,12 @@ namespace PLC.DispensingEx
             if (平台[index].Axiss == null)
             {
                 var axisY = yNum == SingleY ? AxisY : AxisYx[yNum];
-                PLC.SYTARIX.YK_Controler.Dot_PRun(axisY, 10, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 固化位置X[index].Value, false);
+                PLC.YKM.YK_Controler.Dot_PRun(axisY, 10, ManualIdle() && enable && AxisZ.Position <= AxisZ.DotPosition[0], 固化位置X[index].Value, false);
                 固化位置Y[index].Value = axisY.DotFlag(10);
             }
             else
             {
-                var uvAxis = PLC.SYTARIX.YK_Controler.Card.Axis[平台[index].Axiss[0]];
+                var uvAxis = PLC.YKM.YK_Controler.Card.Axis[平台[index].Axiss[0]];
                 // On each press the target toggles: if the axis is at point 0, point 1 becomes the
                 // target, otherwise point 0.
                 if (PLC.Data.PLC.DF(固化位置X[index].Value))
@@ -375,7 +375,7 @@ namespace PLC.DispensingEx
                         N[index] = 0;
                 }
                 // This move does not check the load area or Z height; it only needs ManualIdle.
-                PLC.SYTARIX.YK_Controler.Dot_PRun(uvAxis, N[index], ManualIdle(), 固化位置X[index].Value, false);
+                PLC.YKM.YK_Controler.Dot_PRun(uvAxis, N[index], ManualIdle(), 固化位置X[index].Value, false);
                 // The done output reports only point 1, so reaching point 0 reads as off.
                 固化位置Y[index].Value = uvAxis.DotFlag(1);
             }
@@ -405,7 +405,7 @@ namespace PLC.DispensingEx
         {
             // The wipe (13) and purge (14) points move only X and Z, so the Y axis is not
             // involved.
-            PLC.SYTARIX.YK_Controler.Dot_Run(AxisX, AxisZ, 0, true, point, ManualIdle(), start);
+            PLC.YKM.YK_Controler.Dot_Run(AxisX, AxisZ, 0, true, point, ManualIdle(), start);
             return AxisX.DotFlag(point) && AxisZ.DotFlag(point);
         }
     }

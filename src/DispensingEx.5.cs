@@ -66,10 +66,10 @@ namespace PLC.DispensingEx
 
             if (点胶流程[1])
             {
-                // Single-panel platform with no camera axis. The panel may be OK or waiting to
-                // dispense, its vacuum valve must be open, and the unit must be enabled or forced.
-                // The branch is blocked while a glue wipe runs.
-                if (!IsDoublePanle && AxisCamX == null && (平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.OK ||平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.等待点胶) && 平台[AxisY_Num].Panel[0].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun)&&!擦胶运行)
+                // Panel 0 with no camera axis. The panel may be OK or waiting to dispense, its
+                // vacuum valve must be open, and the unit must be enabled or forced. The branch is
+                // blocked while a glue wipe runs.
+                if (AxisCamX == null && (平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.OK ||平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.等待点胶) && 平台[AxisY_Num].Panel[0].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun)&&!擦胶运行)
                 {
                     PanleAB = 0;
                     点胶流程[1] = false;
@@ -78,13 +78,12 @@ namespace PLC.DispensingEx
                 }
                 else if (IsDoublePanle && AxisCamX == null &&( 平台[AxisY_Num].Panel[1].PanelState == UnitObject_Base.PanelState.OK ||平台[AxisY_Num].Panel[1].PanelState == UnitObject_Base.PanelState.等待点胶) && 平台[AxisY_Num].Panel[1].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun) && !擦胶运行)
                 {
-                    // A double-panel platform switches the platform index (AxisY_Num) to 1, not
-                    // PanleAB. This changes the platform used by later steps and by later calls.
-                    AxisY_Num = 1;
+                    // On a double-panel platform, panel 1 is taken once panel 0 is not ready.
+                    PanleAB = 1;
                     点胶流程[1] = false;
                     点胶流程[2] = true;
                 }
-                else if (!IsDoublePanle && AxisCamX != null &&  平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.等待点胶 && 平台[AxisY_Num].Panel[0].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun) && !擦胶运行)
+                else if (AxisCamX != null &&  平台[AxisY_Num].Panel[0].PanelState == UnitObject_Base.PanelState.等待点胶 && 平台[AxisY_Num].Panel[0].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun) && !擦胶运行)
                 {
                     PanleAB = 0;
                     点胶流程[1] = false;
@@ -93,7 +92,7 @@ namespace PLC.DispensingEx
                 }
                 else if (IsDoublePanle && AxisCamX != null &&  平台[AxisY_Num].Panel[1].PanelState == UnitObject_Base.PanelState.等待点胶 && 平台[AxisY_Num].Panel[1].Vacuum.Valve && (单元启用HR[AxisY_Num].Value || IsForceRun) && !擦胶运行)
                 {
-                    AxisY_Num = 1;
+                    PanleAB = 1;
                     点胶流程[1] = false;
                     点胶流程[2] = true;
                 }
@@ -193,6 +192,106 @@ namespace PLC.DispensingEx
 
         }
 
+        /// <summary>
+        /// Camera pass on the camera's platform (AxisCamY_Num), one scan per call. Steps live in
+        /// 相机流程: 0 raises Z, 1 picks the next held, enabled panel in state OK, 2 moves camera X
+        /// and Y to its base point, 3 waits D拍照延时 and sends Run() for vision only, 4 maps the
+        /// result code to 等待点胶 or 错位 and goes back to step 1; with no panel left the pass ends.
+        /// </summary>
+        public virtual unsafe void PZ(YK_Axis AxisCamX, YK_Axis AxisY, bool EN, ref bool Run)
+        {
+            Tim_Internal = true;
+            if (!EN) Run = false;
+            if (DN(Run)) DotBusy = false;
+            if (!Run) 相机流程.U = 0;
+            if (Run && 相机流程.U == 0x00)
+            {
+                相机流程[0] = true;
+                DotBusy = Manual[ProgramNum];
+                StPZ.Restart();
+            }
+            var platform = 平台[AxisCamY_Num];
+            if (相机流程[0])
+            {
+                YK_Controler.DotMove(AxisZ, 0);
+                if (AxisZ.DotFlag(0))
+                {
+                    相机流程[0] = false;
+                    相机流程[1] = true;
+                }
+            }
+            if (相机流程[1])
+            {
+                int next = -1;
+                for (int j = IsDoublePanle ? 1 : 0; j >= 0; j--)
+                    if (platform.Panel[j].Vacuum.Valve && platform.Panel[j].PanelState == UnitObject_Base.PanelState.OK && (单元启用HR[AxisCamY_Num].Value || IsForceRun))
+                        next = j;
+                相机流程[1] = false;
+                if (next >= 0)
+                {
+                    PanleCamAB = next;
+                    相机流程[2] = true;
+                }
+                else
+                {
+                    StPZ.Stop();
+                    DotBusy = false;
+                    Run = false;
+                }
+            }
+            // Base points: slots 1 and 2 are panels A and B of platform 0, slots 3 and 4 of platform 1.
+            int slot = 1 + AxisCamY_Num * 2 + PanleCamAB;
+            if (相机流程[2])
+            {
+                YK_Controler.DotMove(AxisCamX, AxisY, slot);
+                if (AxisCamX.DotFlag(slot) && AxisY.DotFlag(slot))
+                {
+                    相机流程[2] = false;
+                    相机流程[3] = true;
+                }
+            }
+            T[InternalTimAddr].Tim(相机流程[3], (uint)D拍照延时.Value);
+            if (相机流程[3] && T[InternalTimAddr].Out)
+            {
+                ALM_Code = DJ_ALM.正常;
+                if (this.Run(*platform.Panel[PanleCamAB].CCDPos, false, true))
+                {
+                    相机流程[3] = false;
+                    相机流程[4] = true;
+                }
+            }
+            if (相机流程[4] && !Busy)
+            {
+                if (ALM_Code == DJ_ALM.正常)
+                    platform.Panel[PanleCamAB].PanelState = UnitObject_Base.PanelState.等待点胶;
+                else
+                {
+                    Alm[AlarmOf(ALM_Code), (byte)GroupIndex] = true;
+                    platform.Panel[PanleCamAB].PanelState = UnitObject_Base.PanelState.错位;
+                }
+                相机流程[4] = false;
+                相机流程[1] = true;
+            }
+            Tim_Internal = false;
+            InternalTimAddr++;
+        }
+
+        /// <summary>The alarm DJ raises for a failure code.</summary>
+        private static AlmControler.AlmType AlarmOf(DJ_ALM code)
+        {
+            switch (code)
+            {
+                case DJ_ALM.角度偏差超范围: return AlmControler.AlmType.角度偏差超范围;
+                case DJ_ALM.检测点距离超范围: return AlmControler.AlmType.检测点距离超范围;
+                case DJ_ALM.两个检测点重合: return AlmControler.AlmType.两个检测点重合;
+                case DJ_ALM.检测失败: return AlmControler.AlmType.检测失败;
+                case DJ_ALM.测高失败: return AlmControler.AlmType.测高失败;
+                case DJ_ALM.指令执行错误: return AlmControler.AlmType.内部程序执行异常;
+                case DJ_ALM.外部程序失败: return AlmControler.AlmType.外部程序异常;
+                default: return AlmControler.AlmType.无胶型权限;
+            }
+        }
+
 
         /// <summary>
         /// Platform motion for a double-panel platform Num. It handles loading, unloading, moving
@@ -256,7 +355,7 @@ namespace PLC.DispensingEx
                     平台自动流程[Num][4] = true;
                 }
                 else if ((平台[Num].Panel[0].PanelState == UnitObject_Base.PanelState.OK || !平台[Num].Panel[0].Vacuum.Valve)
-                    && (平台[Num].Panel[1].PanelState == UnitObject_Base.PanelState.OK && !平台[Num].Panel[1].Vacuum.Valve)
+                    && (平台[Num].Panel[1].PanelState == UnitObject_Base.PanelState.OK || !平台[Num].Panel[1].Vacuum.Valve)
                     && (平台[Num].Panel[0].Vacuum.Valve || 平台[Num].Panel[1].Vacuum.Valve) && !点胶许可[Num])
                 {
                     平台自动流程[Num][1] = false;
@@ -282,9 +381,9 @@ namespace PLC.DispensingEx
             }
             if (平台自动流程[Num][3] && !Wait && !AutoStop[ProgramNum])
             {
-                // The platform leaves the load point, back to step 1, once the vacuum valve and
-                // feedback agree that loading has happened.
-                if (!(!平台[Num].Panel[0].Vacuum.Valve && !平台[Num].Panel[1].Vacuum.Valve || !平台[Num].Panel[0].Vacuum.On || 平台[Num].Panel[0].Vacuum.Valve) || 平台[Num].Panel[1].Vacuum.On && !平台[Num].Panel[1].Vacuum.Valve)
+                // The platform leaves the load point, back to step 1, once a panel is held and
+                // every vacuum valve that is on senses vacuum.
+                if ((平台[Num].Panel[0].Vacuum.Valve || 平台[Num].Panel[1].Vacuum.Valve) && (!平台[Num].Panel[0].Vacuum.Valve || 平台[Num].Panel[0].Vacuum.On) && (!平台[Num].Panel[1].Vacuum.Valve || 平台[Num].Panel[1].Vacuum.On))
                 {
                     平台自动流程[Num][3] = false;
                     平台自动流程[Num][1] = true;
@@ -550,6 +649,173 @@ namespace PLC.DispensingEx
                         else 平台自动流程[Num][1] = true;
                     }
                 }
+            }
+        }
+
+        /// <summary>
+        /// Automatic dispensing loop, one scan per call. Steps live in 点胶自动流程: 0 raises Z, 1
+        /// waits for a platform with 点胶许可 and a ready panel and starts 点胶运行 on it (DJ does the
+        /// run), 2 clears that platform's 点胶许可 when the run ends and counts panels, starting a
+        /// wipe every U间隔 panels, 3 waits for the wipe. While step 1 idles, a wipe also starts
+        /// every D擦胶间隔.
+        /// </summary>
+        public virtual void DJ_S(YK_Axis AxisX, YK_Axis AxisZ, bool EN, bool Wait, bool Run)
+        {
+            Tim_Internal = true;
+            if (!EN) Run = false;
+            if (DFN(Run)) 点胶_ON = false;
+            if (!Run) 点胶自动流程.U = 0;
+            if (Run && 点胶自动流程.U == 0) 点胶自动流程[0] = true;
+            if (点胶自动流程[0] && EN && !Wait && !擦胶运行)
+            {
+                YK_Controler.DotMove(AxisZ, 0);
+                if (AxisZ.DotFlag(0))
+                {
+                    点胶自动流程[0] = false;
+                    点胶自动流程[1] = true;
+                }
+            }
+            T[InternalTimAddr].Tim(点胶自动流程[1] && !Wait && D擦胶间隔.Value > 0 && !擦胶运行 && !点胶运行
+                && (单元启用HR[0].Value || (单元启用HR[1].Value && IsDoubleY)), (uint)D擦胶间隔.Value);
+            if (点胶自动流程[1] && EN && !Wait && !擦胶运行)
+            {
+                int ready = -1;
+                for (int p = IsDoubleY ? 1 : 0; p >= 0; p--)
+                    for (int j = 0; j < (IsDoublePanle ? 2 : 1); j++)
+                        if (点胶许可[p] && 平台[p].Panel[j].Vacuum.Valve
+                            && (平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.等待点胶
+                                || (AxisCamX == null && 平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.OK)))
+                            ready = p;
+                if (AutoStop[ProgramNum])
+                {
+                    点胶自动流程.U = 0;
+                    点胶自动流程[15] = true;
+                }
+                else if (ready >= 0)
+                {
+                    AxisY_Num = ready;
+                    点胶运行 = true;
+                    点胶自动流程[1] = false;
+                    点胶自动流程[2] = true;
+                }
+                else if (T[InternalTimAddr].Out)
+                {
+                    擦胶运行 = true;
+                    擦胶吐胶 = D排胶时间.Value > 0;
+                }
+            }
+            if (点胶自动流程[2] && EN && !点胶运行)
+            {
+                点胶许可[AxisY_Num] = false;
+                点胶自动流程[2] = false;
+                if (U间隔.Value > 0 && ++擦胶计数 >= U间隔.Value)
+                {
+                    擦胶计数 = 0;
+                    擦胶吐胶 = D排胶时间.Value > 0;
+                    擦胶运行 = true;
+                    点胶自动流程[3] = true;
+                }
+                else 点胶自动流程[0] = true;
+            }
+            if (点胶自动流程[3] && EN && !擦胶运行)
+            {
+                点胶自动流程[3] = false;
+                点胶自动流程[0] = true;
+            }
+            Tim_Internal = false;
+            InternalTimAddr++;
+        }
+
+        /// <summary>
+        /// Automatic camera loop with a camera X axis. Steps live in 相机自动流程: 0 waits for a
+        /// platform with 点胶许可 and a held panel in state OK, selects it for the camera and starts
+        /// 相机运行 (PZ does the pass), 1 waits for the pass to end.
+        /// </summary>
+        public virtual void Cam_S(YK_Axis AxisCamX, bool EN, bool Wait, bool Run)
+        {
+            if (!EN) Run = false;
+            if (!Run) 相机自动流程.U = 0;
+            if (Run && 相机自动流程.U == 0) 相机自动流程[0] = true;
+            if (相机自动流程[0] && !Wait)
+            {
+                if (AutoStop[ProgramNum])
+                {
+                    相机自动流程.U = 0;
+                    相机自动流程[15] = true;
+                }
+                else
+                {
+                    for (int p = 0; p < (IsDoubleY ? 2 : 1) && !相机运行; p++)
+                        for (int j = 0; j < (IsDoublePanle ? 2 : 1) && !相机运行; j++)
+                            if (点胶许可[p] && 平台[p].Panel[j].Vacuum.Valve && 平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.OK)
+                            {
+                                AxisCamY_Num = p;
+                                PanleCamAB = j;
+                                相机运行 = true;
+                                相机自动流程[0] = false;
+                                相机自动流程[1] = true;
+                            }
+                }
+            }
+            if (相机自动流程[1] && !相机运行)
+            {
+                相机自动流程[1] = false;
+                相机自动流程[0] = true;
+            }
+        }
+
+        /// <summary>
+        /// UV curing on a platform with its own axis, one scan per call. Steps live in
+        /// UV自动流程[Num]: 0 sends the axis to point 0, 1 waits for a held panel in 等待固化, 2 sends
+        /// the axis to point 1 (the cure position) and switches the lamp on when curing is
+        /// enabled, 3 waits until UVMan's curing time switches it off, marks the cured panels 出料
+        /// and goes back to step 0.
+        /// </summary>
+        public virtual void UV_S(int Num, YK_Axis Axis, bool EN, bool Wait, bool Run)
+        {
+            var platform = 平台[Num];
+            if (!EN) Run = false;
+            if (!Run) UV自动流程[Num].U = 0;
+            if (Run && UV自动流程[Num].U == 0) UV自动流程[Num][0] = true;
+            if (UV自动流程[Num][0] && !Wait)
+            {
+                YK_Controler.DotMove(Axis, 0);
+                if (Axis.DotFlag(0))
+                {
+                    UV自动流程[Num][0] = false;
+                    UV自动流程[Num][1] = true;
+                }
+            }
+            if (UV自动流程[Num][1] && !Wait)
+            {
+                if (AutoStop[ProgramNum])
+                {
+                    UV自动流程[Num].U = 0;
+                    UV自动流程[Num][15] = true;
+                }
+                else if (System.Array.Exists(platform.Panel, panel => panel.Vacuum.Valve && panel.PanelState == UnitObject_Base.PanelState.等待固化))
+                {
+                    UV自动流程[Num][1] = false;
+                    UV自动流程[Num][2] = true;
+                }
+            }
+            if (UV自动流程[Num][2] && !Wait)
+            {
+                YK_Controler.DotMove(Axis, 1);
+                if (Axis.DotFlag(1))
+                {
+                    UV_ON[Num] = 固化启用HR.Value;
+                    UV自动流程[Num][2] = false;
+                    UV自动流程[Num][3] = true;
+                }
+            }
+            if (UV自动流程[Num][3] && !Wait && !UV_ON[Num])
+            {
+                foreach (var panel in platform.Panel)
+                    if (panel.Vacuum.Valve && panel.PanelState == UnitObject_Base.PanelState.等待固化)
+                        panel.PanelState = UnitObject_Base.PanelState.出料;
+                UV自动流程[Num][3] = false;
+                UV自动流程[Num][0] = true;
             }
         }
     }

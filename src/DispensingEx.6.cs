@@ -5,7 +5,7 @@ namespace PLC.DispensingEx
     using System;
     #endregion
 
-    public class DispensingEx
+    public partial class DispensingEx
     {
         /// <summary>
         /// Entries step by two, so each value takes two words. A new entry must not start inside a
@@ -97,6 +97,30 @@ namespace PLC.DispensingEx
             XXZ,
             XYZAC,
             XYZABC,
+        }
+        public enum DJ_ALM { 正常, 角度偏差超范围, 检测点距离超范围, 两个检测点重合, 检测失败, 测高失败, 指令执行错误, 外部程序失败, 无权限 }
+        public enum DJ_Type : int
+        {
+            Move, 移动, 起始点, 直线, 多段线, 组合直线, 点涂, 三点圆弧, 圆心圆弧, 曲线, 定位拍照, 视觉检测, 阵列,
+        }
+        /// <summary>
+        /// The station's move offsets, one X, Y and Z per offset; offset 1 is the camera-to-needle
+        /// offset that CenPos fills.
+        /// </summary>
+        public struct MoveOffsetPosition
+        {
+            public double[] X, Y, Z;
+            public MoveOffsetPosition(DispensingEx Dis, int Count)
+            {
+                X = new double[Count];
+                Y = new double[Count];
+                Z = new double[Count];
+            }
+        }
+        public struct AltimetryStatic
+        {
+            public bool IsEn;
+            public double Value;
         }
         public enum X_Addr
         {

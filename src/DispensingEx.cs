@@ -558,6 +558,37 @@ namespace PLC.DispensingEx
                 if (YK_Controler.DisBase.Bit_Base[GroupIndex].GoY != value) YK_Controler.DisBase.Bit_Base[GroupIndex].GoY = value;
             }
         }
+        /// <summary>
+        /// Every station, in construction order: the caller adds each station after constructing
+        /// it, so the next one takes the next slot.
+        /// </summary>
+        public static List<DispensingEx> Dis = new List<DispensingEx>();
+        // Set by Init, InitCJ and InitUVA in this station's slot.
+        public bool IsDoubleY => YK_Controler.DisBase.Bit_Base[GroupIndex].IsDoubleY;
+        public bool IsDoublePanle => YK_Controler.DisBase.Bit_Base[GroupIndex].IsDoublePanle;
+        public bool IsPlatformCylinder => YK_Controler.DisBase.Bit_Base[GroupIndex].IsPlatformCylinder;
+        public bool IsUV => YK_Controler.DisBase.Bit_Base[GroupIndex].IsUV;
+        public bool IsFOF => YK_Controler.DisBase.Bit_Base[GroupIndex].IsFOF;
+        public bool IsCJCylinder => YK_Controler.DisBase.Bit_Base[GroupIndex].IsCJCylinder;
+        public bool IsUVCylinder => YK_Controler.DisBase.Bit_Base[GroupIndex].IsUVCylinder;
+        public YK_Controler.ValveType ValveType => YK_Controler.DisBase.Bit_Base[GroupIndex].ValveType;
+        /// <summary>
+        /// Pulsed manual valve: while on, the valve output toggles every scan. Writes only when the
+        /// value differs.
+        /// </summary>
+        public bool IsDot
+        {
+            get { return YK_Controler.DisBase.Bit_Base[GroupIndex].IsDot; }
+            set
+            {
+                if (YK_Controler.DisBase.Bit_Base[GroupIndex].IsDot != value)
+                    YK_Controler.DisBase.Bit_Base[GroupIndex].IsDot = value;
+            }
+        }
+        // Pointers into this station's slot, which stays in place (pinned).
+        public BaseStructure.CCDPosition* CCD_Pos => (BaseStructure.CCDPosition*)System.Runtime.CompilerServices.Unsafe.AsPointer(ref YK_Controler.DisBase.Bit_Base[GroupIndex].CCD_Pos);
+        public BaseStructure.XYZPosition* OriginPos => (BaseStructure.XYZPosition*)System.Runtime.CompilerServices.Unsafe.AsPointer(ref YK_Controler.DisBase.Bit_Base[GroupIndex].OriginPos);
+        public BaseStructure.XYZPosition* StartPos => (BaseStructure.XYZPosition*)System.Runtime.CompilerServices.Unsafe.AsPointer(ref YK_Controler.DisBase.Bit_Base[GroupIndex].StartPos);
 
         #endregion
     }

@@ -47,6 +47,34 @@ namespace PLC.DispensingEx
         }
 
         /// <summary>
+        /// 真空：每个已绑定信号的平台工位（InitPlatformA 绑定平台A工位1），状态跟随真空
+        /// </summary>
+        public virtual void Vacuum()
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                bool destroy = false;
+                for (int j = 0; j < 2; j++)
+                {
+                    if (平台真空Sensor[i] == null || 平台真空Sensor[i][j] == null) continue;
+                    var panel = 平台[i].Panel[j];
+                    // In dry run the vacuum counts as sensed.
+                    bool sensed = 平台真空Sensor[i][j].Value || 空跑模式.Value;
+                    panel.Vacuum.Ex_S(Manual[ProgramNum], 平台真空X[i][j].Value, sensed, !sensed, 2, 2, YK_Controler.Card.EmgTime.Out);
+                    平台真空Y[i][j].Value = panel.Vacuum.Valve;
+                    平台真空Y_Out[i][j].Value = panel.Vacuum.Valve && !空跑模式.Value;
+                    // Blow off while suction is released and the sensor still reads vacuum.
+                    destroy |= !panel.Vacuum.Valve && 平台真空Sensor[i][j].Value && !空跑模式.Value;
+                    if (panel.Vacuum.Valve && panel.PanelState == Main.BaseStructure.UnitObject_Base.PanelState.None)
+                        panel.PanelState = Main.BaseStructure.UnitObject_Base.PanelState.OK;
+                    else if (!panel.Vacuum.Valve)
+                        panel.PanelState = Main.BaseStructure.UnitObject_Base.PanelState.None;
+                }
+                if (平台真空破坏Y[i] != null) 平台真空破坏Y[i].Value = destroy;
+            }
+        }
+
+        /// <summary>
         /// 带擦胶单点胶1
         /// </summary>
         /// <param name="AxisX">X轴轴</param>
