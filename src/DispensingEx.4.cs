@@ -143,7 +143,7 @@ namespace PLC.DispensingEx
                         // taught Go coordinate plus the origin plus the selected move offset, e.g.
                         // Go_X 10 + origin 100 + offset 0.5 gives 110.5.
                         AxisX.DotPosition[15] = Go_X + OriginPos->X + off1.X;
-                        AxisY.DotPosition[15] = Go_Y + OriginPos->Y + off1.Y;
+                        (IsDoubleY ? AxisYx[AxisY_Num] : AxisY).DotPosition[15] = Go_Y + OriginPos->Y + off1.Y;
                         // Z also adds CamPos_Z, so path-type Go moves and camera-type Go moves get
                         // the same camera Z correction.
                         AxisZ.DotPosition[15] = CamPos_Z + Go_Z + OriginPos->Z + off1.Z;
@@ -154,7 +154,7 @@ namespace PLC.DispensingEx
                         // Camera-type commands skip the move offset, so the camera lands on the
                         // taught point itself.
                         AxisX.DotPosition[15] = Go_X + OriginPos->X;
-                        AxisY.DotPosition[15] = Go_Y + OriginPos->Y;
+                        (IsDoubleY ? AxisYx[AxisY_Num] : AxisY).DotPosition[15] = Go_Y + OriginPos->Y;
                         AxisZ.DotPosition[15] = Go_Z + OriginPos->Z + CamPos_Z;
                         break;
                     default:

@@ -119,9 +119,9 @@ namespace PLC.Data
         }
 
         /// <summary>Rising edge of x at this call site.</summary>
-        public static bool DF(bool x) => x && !Last(x);
+        public static bool DF(bool x) => !Last(x) && x;
         /// <summary>Falling edge of x at this call site.</summary>
-        public static bool DN(bool x) => !x && Last(x);
+        public static bool DN(bool x) => Last(x) && !x;
         /// <summary>Either edge of x at this call site.</summary>
         public static bool DFN(bool x) => x != Last(x);
         #endregion
