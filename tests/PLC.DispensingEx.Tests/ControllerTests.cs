@@ -106,11 +106,11 @@ namespace PLC.DispensingEx.Tests
             axis[1].DotPosition[1] = 6;
             axis[2].DotPosition[1] = 3;
             var seen = new System.Collections.Generic.List<string>();
-            for (int scan = 0; scan < 8; scan++)
+            for (int scan = -1; scan < 8; scan++)
             {
                 SoftPLC.Scan();
-                seen.Add($"{axis[0].Position},{axis[1].Position},{axis[2].Position}");
-                YK_Controler.Dot_Run(axis[0], axis[1], axis[2], 0, true, 1, true, scan == 0);
+                if (scan >= 0) seen.Add($"{axis[0].Position},{axis[1].Position},{axis[2].Position}");
+                YK_Controler.Dot_Run(axis[0], axis[1], axis[2], 0, true, 1, scan >= 0, scan == 0);
             }
             Assert.Equal(new[] { "0,0,10", "0,0,0", "0,0,0", "5,6,0", "5,6,0", "5,6,3", "5,6,3", "5,6,3" }, seen);
         }

@@ -79,6 +79,8 @@ namespace PLC.DispensingEx.Tests
             d.单元启用HR[0].Value = true;
             d.单元启用HR[1].Value = doubleY;
             d.出胶有效HR.Value = true;
+            // A first scan out of manual mode ends whatever the point moves of an earlier station left.
+            Scan();
             SoftPLC.Manual[0] = SoftPLC.DoorClose[0] = SoftPLC.回零完成[0] = true;
             Assert.True(Until(() => card.EmgTime.Out));
             return d;
