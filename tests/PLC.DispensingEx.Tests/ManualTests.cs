@@ -145,7 +145,7 @@ namespace PLC.DispensingEx.Tests
         }
 
         [Fact]
-        public void Reaching_platform_B_on_a_double_Y_switches_the_station_to_it()
+        public void Reaching_platform_B_on_a_double_Y_switches_the_station_and_Go_to_it()
         {
             var d = Rig.Station(doubleY: true);
             Rig.Press(d.基准X[1][0]);
@@ -153,6 +153,29 @@ namespace PLC.DispensingEx.Tests
             Rig.Scan();
             Assert.Equal(1, d.AxisY_Num);
             Assert.Equal(new[] { 400.0, 60, 20 }, XYZ(d));
+            // Go then moves the Y axis of platform B.
+            d.Go_Y = 5;
+            d.Go = true;
+            Assert.True(Rig.Until(() => d.AxisYx[1].Position == 65));
+        }
+
+        [Fact]
+        public void Reference_B_selects_panel_B_and_the_cure_button_toggles_the_platform_axis()
+        {
+            var d = Rig.Station(doublePanel: true, uv: true, platformAxes: new uint[] { 5 });
+            var platformAxis = YK_Controler.Card.Axis[5];
+            d.L固化位置[0].Value = 30;
+            Rig.Press(d.基准X[0][1]);
+            Assert.True(Rig.Until(() => d.基准Y[0][1].Value));
+            Assert.Equal(1, d.PanleAB);
+            Assert.Equal(120, d.AxisX.Position);
+
+            Rig.Press(d.固化位置X[0]);
+            Assert.True(Rig.Until(() => d.固化位置Y[0].Value));
+            Assert.Equal(30, platformAxis.Position);
+            Rig.Press(d.固化位置X[0]);
+            Assert.True(Rig.Until(() => platformAxis.Position == 0));
+            Assert.False(d.固化位置Y[0].Value);
         }
 
         [Fact]
