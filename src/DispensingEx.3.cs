@@ -38,6 +38,7 @@ namespace PLC.DispensingEx
             //擦拭模组
             //手动动作-擦拭
             PLC.Control(PLC.DF(擦胶电机X.Value) && 出胶有效HR.Value, PLC.Manual[ProgramNum], ref 擦胶电机);
+            if (PLC.DF(擦胶电机)) EncTemp = ClothEncReal;//记录卷带启动时的擦胶带位置
             擦胶电机Y.Value = 擦胶电机 && 出胶有效HR.Value;
 
             PLC.T[PLC.InternalTimAddr + 3].Tim(擦胶电机, 300, PLC.Tim_Type.MS常开, PLC.Dir.加);

@@ -54,7 +54,7 @@ namespace PLC.DispensingEx.Tests
 
             d.D卷带距离.Value = 5;
             d.D提醒距离.Value = 1000;
-            d.EncTemp = d.ClothEncReal = 998;
+            d.ClothEncReal = 998;
             Rig.Press(d.擦胶电机X);
             Assert.True(d.擦胶电机Y.Value);
             d.ClothEncReal = 1001;
@@ -65,7 +65,15 @@ namespace PLC.DispensingEx.Tests
             Assert.False(d.擦胶电机Y.Value);
             Assert.False(SoftPLC.Alm[AlmControler.AlmType.擦胶辊超时, 0]);
 
-            d.EncTemp = d.ClothEncReal;
+            // A second press gives a second pitch, from where the tape stands.
+            Rig.Press(d.擦胶电机X);
+            d.ClothEncReal = 1007;
+            Rig.Scan();
+            Assert.True(d.擦胶电机Y.Value);
+            d.ClothEncReal = 1008;
+            Rig.Until(() => false, 2);
+            Assert.False(d.擦胶电机Y.Value);
+
             Rig.Press(d.擦胶电机X);
             Assert.True(Rig.Until(() => !d.擦胶电机));
             Assert.True(SoftPLC.Alm[AlmControler.AlmType.擦胶辊超时, 0]);
