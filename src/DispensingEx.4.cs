@@ -260,13 +260,13 @@ namespace PLC.DispensingEx
             // 擦胶过程
             switch (ValveType)
             {
-                // Each valve type has its own wiping sequence; Spray has none, so 擦胶运行 is never
-                // cleared by this switch for it.
+                // Each valve type has its own wiping sequence; Spray has none, so its wipe request
+                // ends at once.
                 case PLC.YKM.YK_Controler.ValveType.Jet1: Jet1_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
                 case PLC.YKM.YK_Controler.ValveType.Jet2: Jet2_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
                 case PLC.YKM.YK_Controler.ValveType.Needle:
                 case PLC.YKM.YK_Controler.ValveType.LongNeedle: Needle_CJ(AxisX, AxisZ, PLC.Data.PLC.Wait[ProgramNum, UnitNum], PLC.YKM.YK_Controler.Card.EmgTime.Out && PLC.Data.PLC.回零完成[ProgramNum], ref 擦胶运行); break;
-                case PLC.YKM.YK_Controler.ValveType.Spray: break;
+                case PLC.YKM.YK_Controler.ValveType.Spray: 擦胶运行 = false; break;
             }
 
             // 点胶/校准主流程

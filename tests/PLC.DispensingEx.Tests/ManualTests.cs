@@ -82,12 +82,14 @@ namespace PLC.DispensingEx.Tests
         [Fact]
         public void UV_lamp_cures_for_its_time_and_holds_while_a_panel_is_loading()
         {
-            var d = Rig.Station(uv: true, valve: YK_Controler.ValveType.Spray, platformAxes: new uint[] { 5 });
+            var d = Rig.Station(uv: true, platformAxes: new uint[] { 5 });
             d.固化启用HR.Value = true;
             d.D固化时间.Value = 60;
             Rig.Load(d, 0, 0);
             Rig.Scan();
             Rig.Platforms[0].Panel[0].PanelState = UnitObject_Base.PanelState.上料;
+            // A wipe that waits for the door holds the dispense run at its panel choice.
+            SoftPLC.DoorClose[0] = false;
             d.擦胶运行 = d.点胶运行 = true;
             Rig.Press(d.UVX[0]);
             Rig.Scan();
@@ -252,6 +254,7 @@ namespace PLC.DispensingEx.Tests
         [InlineData(YK_Controler.ValveType.Needle, 300.0, 0.0)]
         [InlineData(YK_Controler.ValveType.Jet1, 298.0, 0.0)]
         [InlineData(YK_Controler.ValveType.Jet2, 300.0, 7.0)]
+        [InlineData(YK_Controler.ValveType.Spray, 0.0, 0.0)]
         public void Wipe_button_runs_the_wipe_of_the_valve_type(YK_Controler.ValveType valve, double x, double z)
         {
             var d = Rig.Station(valve: valve);
@@ -260,7 +263,8 @@ namespace PLC.DispensingEx.Tests
             d.D擦胶距离.Value = 4;
             d.D擦胶次数.Value = 2;
             Rig.Press(d.擦胶X);
-            Assert.True(d.擦胶运行);
+            // Spray has no wipe: its request ends at once.
+            Assert.Equal(valve != YK_Controler.ValveType.Spray, d.擦胶运行);
             if (valve == YK_Controler.ValveType.Needle)
             {
                 // The needle wipe holds at the wipe point until the wipe button is pressed again.
@@ -270,6 +274,13 @@ namespace PLC.DispensingEx.Tests
             Assert.True(Rig.Until(() => !d.擦胶运行));
             Assert.Equal(new[] { x, z }, new[] { d.AxisX.Position, d.AxisZ.Position });
             Assert.False(SoftPLC.DotBusy);
+            if (valve == YK_Controler.ValveType.Spray)
+            {
+                // A calibration asks for a wipe first, and runs to its end.
+                Rig.Press(d.校准X[0]);
+                Assert.True(Rig.Until(() => !d.校准运行[0]));
+                Assert.Equal(new[] { 100.0, 50, 5 }, new[] { d.AxisX.Position, d.AxisY.Position, d.AxisZ.Position });
+            }
         }
     }
 }
