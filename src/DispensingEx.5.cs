@@ -654,10 +654,10 @@ namespace PLC.DispensingEx
 
         /// <summary>
         /// Automatic dispensing loop, one scan per call. Steps live in 点胶自动流程: 0 raises Z, 1
-        /// waits for a platform with 点胶许可 and a ready panel and starts 点胶运行 on it (DJ does the
-        /// run), 2 clears that platform's 点胶许可 when the run ends and counts panels, starting a
-        /// wipe every U间隔 panels, 3 waits for the wipe. While step 1 idles, a wipe also starts
-        /// every D擦胶间隔.
+        /// waits, while no camera pass runs, for a platform with 点胶许可 and a ready or 错位 panel
+        /// and starts 点胶运行 on it (DJ does the run, and ends at once on a 错位 panel), 2 clears
+        /// that platform's 点胶许可 when the run ends and counts panels, starting a wipe every U间隔
+        /// panels, 3 waits for the wipe. While step 1 idles, a wipe also starts every D擦胶间隔.
         /// </summary>
         public virtual void DJ_S(YK_Axis AxisX, YK_Axis AxisZ, bool EN, bool Wait, bool Run)
         {
@@ -682,8 +682,9 @@ namespace PLC.DispensingEx
                 int ready = -1;
                 for (int p = IsDoubleY ? 1 : 0; p >= 0; p--)
                     for (int j = 0; j < (IsDoublePanle ? 2 : 1); j++)
-                        if (点胶许可[p] && 平台[p].Panel[j].Vacuum.Valve
+                        if (点胶许可[p] && !相机运行 && 平台[p].Panel[j].Vacuum.Valve
                             && (平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.等待点胶
+                                || 平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.错位
                                 || (AxisCamX == null && 平台[p].Panel[j].PanelState == UnitObject_Base.PanelState.OK)))
                             ready = p;
                 if (AutoStop[ProgramNum])

@@ -158,7 +158,7 @@ namespace PLC.DispensingEx.Tests
         /// dispenses, the platform goes to its place point, the loader takes the panels, and the
         /// platform goes to pick again.
         /// </summary>
-        private static void AutoCycle(DispensingEx d, int panels, Func<bool> seenOnTheWay = null)
+        private static void AutoCycle(DispensingEx d, int panels, Func<bool> seenOnTheWay = null, State unloaded = State.出料)
         {
             d.L取料位置[0].Value = 200;
             d.L放料位置[0].Value = 250;
@@ -174,7 +174,7 @@ namespace PLC.DispensingEx.Tests
                 return d.AxisY.Position == 250 && d.平台自动流程[0][5];
             }));
             Assert.True(dispensePoint && seen);
-            for (int j = 0; j < panels; j++) Assert.Equal(State.出料, StateOf(0, j));
+            for (int j = 0; j < panels; j++) Assert.Equal(unloaded, StateOf(0, j));
             for (int j = 0; j < panels; j++) Rig.Unload(d, 0, j);
             Assert.True(Rig.Until(() => d.AxisY.Position == 200 && d.平台自动流程[0][3]));
         }
@@ -210,7 +210,25 @@ namespace PLC.DispensingEx.Tests
         public void Automatic_cycle_with_a_camera_X_axis_takes_the_shot_before_dispensing()
         {
             var d = Rig.Station(camX: true);
-            AutoCycle(d, 1, () => StateOf(0, 0) == State.等待点胶);
+            // OnlyVision of each request the path engine takes.
+            var requests = new System.Collections.Generic.List<bool>();
+            bool busy = false;
+            bool Watch()
+            {
+                ref var slot = ref YK_Controler.DisBase.Bit_Base[0];
+                if (slot.Busy && !busy) requests.Add(slot.OnlyVision);
+                busy = slot.Busy;
+                return StateOf(0, 0) == State.等待点胶;
+            }
+            AutoCycle(d, 1, Watch);
+            Assert.Equal(new[] { true, false }, requests);
+
+            // A failed shot: 错位 with its alarm, and unloaded without a dispense request.
+            requests.Clear();
+            PathEngine.Code[0] = DJ_ALM.测高失败;
+            AutoCycle(d, 1, Watch, State.错位);
+            Assert.Equal(new[] { true }, requests);
+            Assert.True(SoftPLC.Alm[AlmControler.AlmType.测高失败, 0]);
         }
 
         [Fact]
