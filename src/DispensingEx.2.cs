@@ -274,13 +274,11 @@ namespace PLC.DispensingEx
             else
             {
                 #region 单轴 单X单Y
-                // In the double-station single-Y case the wait flag is taken from unit 0, not
-                // UnitNum.
                 if (IsDoublePanle)
                 {
                     //双工位
                     dPT_S(0, AxisY, Card.EmgTime.Out && 回零完成[ProgramNum],
-                    Wait[ProgramNum, 0], AutoStart[ProgramNum]);
+                    Wait[ProgramNum, UnitNum], AutoStart[ProgramNum]);
                 }
                 else
                 {

@@ -191,6 +191,9 @@ namespace PLC.DispensingEx.Tests
         {
             var d = Rig.Station(doublePanel: true);
             Rig.BindVacuum(d, 0, 1);
+            // Unit 1 runs on whatever unit 0 waits for.
+            d.UnitNum = 1;
+            SoftPLC.Wait[0, 0] = true;
             AutoCycle(d, 2);
         }
 
