@@ -474,13 +474,13 @@ namespace PLC.DispensingEx
                 AxisCamX.DotPosition[7] = CameraPos.X + Panle.Mark[2].X;
                 AxisCamX.DotPosition[8] = CameraPos.X + Panle.Mark[3].X;
                 // The dispensing X points are the camera points shifted by the base relative X of
-                // Y-axis 0, even for slots 3 and 4 of the second Y axis.
+                // their own Y axis: slots 1 and 2 by Y-axis 0, slots 3 and 4 by Y-axis 1.
                 AxisX.DotPosition[1] = AxisCamX.DotPosition[1] + L基准相对X[0].Value;
                 AxisX.DotPosition[2] = AxisCamX.DotPosition[2] + L基准相对X[0].Value;
                 if (IsDoubleY)
                 {
-                    AxisX.DotPosition[3] = AxisCamX.DotPosition[3] + L基准相对X[0].Value;
-                    AxisX.DotPosition[4] = AxisCamX.DotPosition[4] + L基准相对X[0].Value;
+                    AxisX.DotPosition[3] = AxisCamX.DotPosition[3] + L基准相对X[1].Value;
+                    AxisX.DotPosition[4] = AxisCamX.DotPosition[4] + L基准相对X[1].Value;
                 }
             }
             AxisX.DotPosition[9] = OriginPos->X + (*StartPos).X;

@@ -104,6 +104,13 @@ namespace PLC.DispensingEx.Tests
             Assert.True(Rig.Until(() => !d.校准运行[0]));
             Assert.Equal(new[] { 100.0, 103 }, new[] { d.AxisCamX.Position, d.AxisX.Position });
             Assert.Equal(2, d.L基准相对X[0].Value);
+
+            // On the second Y axis the needle takes that axis's own offset.
+            d = Rig.Station(doubleY: true, camX: true);
+            d.L基准相对X[1].Value = 7;
+            Rig.Press(d.校准X[1]);
+            Assert.True(Rig.Until(() => !d.校准运行[1]));
+            Assert.Equal(new[] { 400.0, 407 }, new[] { d.AxisCamX.Position, d.AxisX.Position });
         }
 
         [Fact]
