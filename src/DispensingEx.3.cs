@@ -22,9 +22,10 @@ namespace PLC.DispensingEx
             喷液Y.Value = 喷液_ON && 出胶有效HR.Value;
             PLC.T[PLC.InternalTimAddr].Tim(喷液_ON, (uint)D喷液时间.Value, PLC.Tim_Type.MS常开, PLC.Dir.加);
             // A spray pulse ends when the spray-time timer finishes. Its restart is left to the
-            // interval timers below.
+            // interval timers below, which both need a run state, an enabled unit and no dry run.
             if (PLC.T[PLC.InternalTimAddr].Out) 喷液_ON = false;
-            PLC.T[PLC.InternalTimAddr + 1].Tim(D喷液间隔.Value > 0 && 出胶有效HR.Value && !喷液_ON, (uint)(D喷液间隔.Value * 100), PLC.Tim_Type.MS常开, PLC.Dir.加);
+            PLC.T[PLC.InternalTimAddr + 1].Tim(D喷液间隔.Value > 0 && 出胶有效HR.Value && !喷液_ON && (PLC.AutoRun[ProgramNum] || PLC.Manual[ProgramNum]) &&
+                                (单元启用HR[0].Value || (单元启用HR[1].Value && IsDoubleY)) && !PLC.空跑模式.Value, (uint)(D喷液间隔.Value * 100), PLC.Tim_Type.MS常开, PLC.Dir.加);
             if (PLC.T[PLC.InternalTimAddr + 1].Out) 喷液_ON = true;
             // Repeats the pulse only when no pulse is active, the interval is positive, a unit is
             // enabled, and dry-run mode is off.

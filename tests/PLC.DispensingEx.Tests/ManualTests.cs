@@ -77,6 +77,11 @@ namespace PLC.DispensingEx.Tests
             Rig.Press(d.擦胶电机X);
             Assert.True(Rig.Until(() => !d.擦胶电机));
             Assert.True(SoftPLC.Alm[AlmControler.AlmType.擦胶辊超时, 0]);
+
+            // A dry run gives no repeat sprays.
+            SoftPLC.空跑模式.Value = true;
+            d.D喷液间隔.Value = 1;
+            Assert.False(Rig.Until(() => d.喷液_ON, 300));
         }
 
         [Fact]
