@@ -374,8 +374,8 @@ namespace PLC.DispensingEx
                     else
                         N[index] = 0;
                 }
-                // This move does not check the load area or Z height; it only needs ManualIdle.
-                PLC.YKM.YK_Controler.Dot_PRun(uvAxis, N[index], ManualIdle(), 固化位置X[index].Value, false);
+                // This move needs ManualIdle and a clear load area; it does not check the Z height.
+                PLC.YKM.YK_Controler.Dot_PRun(uvAxis, N[index], ManualIdle() && enable, 固化位置X[index].Value, false);
                 // The done output reports only point 1, so reaching point 0 reads as off.
                 固化位置Y[index].Value = uvAxis.DotFlag(1);
             }

@@ -191,6 +191,12 @@ namespace PLC.DispensingEx.Tests
             Rig.Press(d.固化位置X[0]);
             Assert.True(Rig.Until(() => platformAxis.Position == 0));
             Assert.False(d.固化位置Y[0].Value);
+
+            // Not while a loader stands in the platform area.
+            d.InitInterlock(new UnitObject(1, 1), null, YK_Controler.Card.Axis[4], null, 0, 0);
+            Rig.Press(d.固化位置X[0]);
+            Rig.Until(() => false, 5);
+            Assert.Equal(0, platformAxis.Position);
         }
 
         [Fact]
