@@ -1292,8 +1292,10 @@ namespace PLC.DispensingEx
             {
                 YK.YK_Controler.DotMove(AxisX, 14);
                 if (AxisX.DotFlag(14))
+                {
+                    擦胶流程[6] = false;
                     擦胶流程[7] = true;
-                擦胶流程[6] = false;
+                }
             }
             if (擦胶流程[7] & Run & EN & !Wait)
             {

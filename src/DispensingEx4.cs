@@ -438,11 +438,11 @@ namespace PLC.DispensingEx
             if (擦胶流程[6] & Run & EN && !Wait)//吐胶X轴返回等待点
             {
                 YK_Controler.DotMove(AxisX, 14);
-                // Step 6 is cleared even if X has not reached point 14 yet. In that case no later
-                // step is set, and the state stays idle with Run still true.
-                if (AxisX.DotFlag(14)) 擦胶流程[7] = true;
-
-                擦胶流程[6] = false;
+                if (AxisX.DotFlag(14))
+                {
+                    擦胶流程[6] = false;
+                    擦胶流程[7] = true;
+                }
             }
             if (擦胶流程[7] & Run & EN && !Wait)//吐胶Z轴返回零位
             {
