@@ -138,8 +138,7 @@ namespace PLC.DispensingEx
             // delayTime is in milliseconds and is converted to microseconds, so 2.5 ms gives 2500
             // µs. The cast truncates, and a negative delay gives an undefined uint value.
             var config = new YKM_CrdDelayConfig { delay_us = (uint)(delayTime * 1000), mark = mark };
-            // This result is not checked, unlike the other group calls.
-            ProCon.YKM_GroupDelay(GroupIndex, config);
+            PLC.Data.PLC.ErrProcess("YKM_GroupDelay", ProCon.YKM_GroupDelay(GroupIndex, config));
         }
 
         ///   <param name="TimeDistRate">(0,1] 仅在四种TimeDisOn相关模式时，周期百分比</param>
