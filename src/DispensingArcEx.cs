@@ -1732,11 +1732,11 @@ namespace PLC.DispensingEx
         public bool IsEncoderReversal = false;
         private void SetPosition(YK.YK_Axis Axis)
         {
-            // The encoder count is turned into degrees within one turn and folded into 0..180. For
-            // example, 3/4 of a turn gives 270, which is stored as 90. The sign is inverted only
-            // when IsEncoderReversal is set.
+            // The encoder count is turned into degrees within one turn and brought into -180..180.
+            // For example, 3/4 of a turn gives 270, which is stored as -90. The sign is inverted
+            // only when IsEncoderReversal is set.
             double value =((double) AxisC_Ex.GetEncoder(Axis) / AxisC_Ex.CountsPerRevolution) * 360;
-            if (value > 180) value = 360 - value;
+            if (value > 180) value -= 360;
             if (IsEncoderReversal) Axis.Position = -value;
             else Axis.Position = value;
         }
