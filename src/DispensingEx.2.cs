@@ -344,10 +344,9 @@ namespace PLC.DispensingEx
                     }
                     MoveOffset.X[1] = L基准相对X[0].Value;
                     MoveOffset.Y[1] = L基准相对Y[0].Value;
-                    // This reads DisPos_Z and CamPos_Z before they are updated further down, so
-                    // the Z offset uses the previous cycle's values and lags one scan after a
-                    // setting or thickness change.
-                    MoveOffset.Z[1] = L基准相对Z[0].Value + (DisPos_Z - CamPos_Z);
+                    // DisPos_Z and CamPos_Z are only updated further down; both lose the same
+                    // thickness, so their gap is taken from the settings themselves.
+                    MoveOffset.Z[1] = L基准相对Z[0].Value + (LZ点胶位置.Value - LZ相机位置.Value);
                     break;
                 case 1:
                     if (IsDoublePanle)
@@ -374,7 +373,7 @@ namespace PLC.DispensingEx
                     }
                     MoveOffset.X[1] = L基准相对X[1].Value;
                     MoveOffset.Y[1] = L基准相对Y[1].Value;
-                    MoveOffset.Z[1] = L基准相对Z[1].Value + (DisPos_Z - CamPos_Z);
+                    MoveOffset.Z[1] = L基准相对Z[1].Value + (LZ点胶位置.Value - LZ相机位置.Value);
                     break;
             }
             WaitPos_Z = LZ等待位置.Value;
