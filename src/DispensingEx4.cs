@@ -923,12 +923,13 @@ namespace PLC.DispensingEx
                 if (Data.Main.Camera.Result[CameraNum].Count > 0)
                 {
 
-                    // Same correction as in JZ, but an empty camera result here leaves the offsets
-                    // unchanged and raises no alarm. Run still ends in both cases.
+                    // Same correction as in JZ; an empty camera result leaves the offsets unchanged
+                    // and raises the vision alarm, as in JZ. Run ends in both cases.
                     L基准相对X[Num].Value -= Data.Main.Camera.Result[CameraNum][0].Q_COL / 1000;
                     L基准相对Y[Num].Value -= Data.Main.Camera.Result[CameraNum][0].Q_ROW / 1000;
 
                 }
+                else Alm[Main.AlmControler.AlmType.视觉识别报警, (byte)GroupIndex] = true;
                 校准流程[Num][3] = false;
                 DotBusy = false;
                 Run = false;
