@@ -391,7 +391,7 @@ namespace PLC.DispensingEx
             }
             else if (平台自动流程[Num][3] && AutoStop[ProgramNum])
             {
-                平台自动流程[Num][2] = false;
+                平台自动流程[Num][3] = false;
                 平台自动流程[Num][1] = true;
             }
             if (平台自动流程[Num][4] && !Wait && CP)
@@ -570,7 +570,7 @@ namespace PLC.DispensingEx
             }
             else if (平台自动流程[Num][3] && AutoStop[ProgramNum])
             {
-                平台自动流程[Num][2] = false;
+                平台自动流程[Num][3] = false;
                 平台自动流程[Num][1] = true;
             }
             if (平台自动流程[Num][4] && !Wait && CP)
